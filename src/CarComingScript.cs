@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class CarComingScript : MonoBehaviour {
+
+	/// <summary>
+	/// Static: one value moves every car.
+	/// </summary>
+	public static float objectSpeed; 
+
+
+	public void DeadOnBoost(){
+		transform.GetComponent<Animator> ().SetBool ("onboostdead", false);
+		Destroy (gameObject);
+	
+	}
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		float pos = transform.position.z;
+		if (pos <= -10) {
+			Destroy (gameObject);
+		} 
+		// Destroy waits until frame end, so the move below still runs.
+		if (PlayerControl.enemydead) {
+			Destroy (gameObject);
+
+		}
+		transform.Translate (0.0f, 0.0f, objectSpeed);
+
+	}
+}
