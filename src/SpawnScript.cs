@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 using System;
-using DecalSystem;
 
 public class SpawnScript : MonoBehaviour
 {

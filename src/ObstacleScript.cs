@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ObstacleScript : MonoBehaviour {
+	public static float objectSpeed;
+
+	void Update () {
+		transform.Translate (0, 0, objectSpeed);
+	}
+}
