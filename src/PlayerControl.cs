@@ -584,8 +584,9 @@ public class PlayerControl : MonoBehaviour {
 			arrayPowerup [arraypowerupCounter].SetActive (true);
 			Destroy (other.gameObject);
 			// Each pickup adds 0.3 only while the bar is at or below 0.9, so the steps run 0, 0.3,
-			// 0.6, 0.9, 1.2. The top value can pass 1, and the fill image then shows a full bar.
-			if (boostTimer <= 0.9) {
+			// 0.6, 0.9, 1.2 (three float steps of 0.3 end just above 0.9, hence 0.91). The top value
+			// can pass 1, and the fill image then shows a full bar.
+			if (boostTimer <= 0.91f) {
 				boostTimer += 0.3f;
 			}
 			if (boostTimer >= 0.9) {

@@ -77,6 +77,8 @@ public class SpawnScript : MonoBehaviour
 		cointimer = 1;
 		spawnpointleft = new Vector3(-4.2f, 5f, 150);
 		buildingNewLogicCheck = true;
+		officeBuildingScript.once = true;
+		levelComplete = false;
 		underPassCounter = 2;
 		buildingCheck = 0;
 		buildingTimer = 0f;

@@ -58,7 +58,7 @@ public class levelComplete : MonoBehaviour {
 		if(isComplete == true)
 		{
 			
-			// Set on every GUI call while the overlay is up; only the home button restores 1.
+			// Set on every GUI call while the overlay is up; its buttons restore 1.
 			Time.timeScale = 0;
 
 
@@ -111,9 +111,8 @@ public class levelComplete : MonoBehaviour {
 			//End Native
 			if(GUI.Button(pauseRestart,string.Empty,pauseRestartS))
 			{
-				
-				
-			
+				Time.timeScale = 1;
+				LevelManager.Load (Application.loadedLevel);
 			}
 			//Native Screen
 			GUI.matrix = Matrix4x4.TRS (new Vector3( 0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
@@ -121,8 +120,11 @@ public class levelComplete : MonoBehaviour {
 			//End Native
 			if(GUI.Button(pauseNext,string.Empty,pauseNextS))
 			{
-				
-				
+				// PlayerControl has already set up the next level, so Next resumes as Home does.
+				bol = true;
+				Time.timeScale = 1;
+				isComplete = false;
+				a = true;
 			}
 		}
 	}
