@@ -58,6 +58,9 @@ public static class Program {
 
 	static void Show () {
 		Console.WriteLine ("scene {0} {1}, frame {2}, time scale {3:0.##}", Application.loadedLevel, scenes [Application.loadedLevel], Frame.count, Time.timeScale);
+		if (GameObject.Find ("ExitPrompt") != null) {
+			Console.WriteLine ("exit prompt open");
+		}
 		GameObject player = GameObject.Find ("Player");
 		if (player != null) {
 			Vector3 p = player.transform.position;

@@ -278,6 +278,7 @@ namespace UnityEngine {
 			destroyed.Clear ();
 			started.Clear ();
 			touching.Clear ();
+			GUI.drawn.Clear ();
 			Application.loadedLevel = index;
 			Application.next = -1;
 			build (index);
