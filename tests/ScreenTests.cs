@@ -41,7 +41,7 @@ public class ScreenTests {
 	public void Job12_LevelSelectionShowsCoinsAndScoreAndItsButtonsLoadTheirScenes () {
 		Open ("LevelSelection");
 		levelselctionreal selection = Find ("LevelSelection").GetComponent<levelselctionreal> ();
-		Assert.True (Drawn ("0"));
+		Assert.True (Drawn (PlayerControl.coins.ToString ()) && Drawn (PlayerControl.Scoring.ToString ()));
 		Run ("back", "frames 1");
 		Assert.Equal (2, Application.loadedLevel);
 		Assert.NotSame (selection, Find ("LevelSelection").GetComponent<levelselctionreal> ());
