@@ -291,7 +291,6 @@ public class GameTests {
 		Open ("TimeTrail");
 		var first = new System.Collections.Generic.Dictionary<string, int> ();
 		var buildings = new System.Collections.Generic.HashSet<GameObject> ();
-		float offset = Find ("Road").GetComponent<Renderer> ().material.mainTextureOffset.y;
 		for (int frame = 1; frame <= 480; frame++) {
 			foreach (GameObject g in GameObject.scene) {
 				first.TryAdd (g.name + (g.tag.StartsWith ("car") ? " " + g.transform.position.x : ""), frame);
@@ -309,9 +308,23 @@ public class GameTests {
 		Assert.InRange (first ["CarComing(Clone) -2"], 299, 302);
 		Assert.InRange (first ["CarComing(Clone) 2"], 419, 422);
 		Assert.InRange (first.Where (k => k.Key.StartsWith ("CarGoing")).Min (k => k.Value), 419, 422);
-		Assert.Equal (2 * 480 / 60f, Find ("Road").GetComponent<Renderer> ().material.mainTextureOffset.y - offset, 1);
 		Assert.True (buildings.Count >= 4);
 		Assert.Empty (GameObject.scene.Where (g => g.tag.StartsWith ("car") && g.transform.position.z < -12));
+	}
+
+	[Fact]
+	public void RoadTexturesScrollBySpeedTimesScaledTimeAndTheObstacleMovesEachFrame () {
+		Open ("TimeTrail");
+		Find ("Spawner").SetActive (false);
+		string[] road = { "Footpath", "Road", "Road2" };
+		float[] speed = { 5, 2, -2 }, offset = road.Select (r => Find (r).GetComponent<Renderer> ().material.mainTextureOffset.y).ToArray ();
+		float z = Find ("Obstacle").transform.position.z;
+		Time.timeScale = 0.5f;
+		Run ("frames 60");
+		for (int i = 0; i < 3; i++) {
+			Assert.Equal (speed [i] * 0.5f, Find (road [i]).GetComponent<Renderer> ().material.mainTextureOffset.y - offset [i], 3);
+		}
+		Assert.Equal (z - 0.9f * 60, Find ("Obstacle").transform.position.z, 2);
 	}
 
 	[Fact]
