@@ -49,7 +49,7 @@ namespace Heyzap {
 }
 
 public static class AdBuddizBinding {
-	public static readonly AdSlot ad = new AdSlot ();
+	static readonly AdSlot ad = new AdSlot ();
 	public static void SetAndroidPublisherKey (string publisherKey) { }
 	public static void CacheAds () { ad.Fetch (); }
 	public static void ShowAd () { ad.Show ("AdBuddiz ad"); }
@@ -63,7 +63,7 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class InterstitialAd {
-		public readonly AdSlot ad = new AdSlot ();
+		readonly AdSlot ad = new AdSlot ();
 		public InterstitialAd (string adUnitId) { }
 		public void LoadAd (AdRequest request) { ad.Fetch (); }
 		public bool IsLoaded () { return ad.ready; }
