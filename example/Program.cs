@@ -21,7 +21,7 @@ public static class Program {
 			try {
 				Run (line);
 				Show ();
-			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 				Console.WriteLine ("commands: frames N, press NAME, release NAME, back, click X Y, call OBJECT METHOD, load NAME|N");
 			}
 		}
@@ -49,7 +49,7 @@ public static class Program {
 		case "release": Input.up.Add (w [1]); break;
 		case "back": Input.down.Add (KeyCode.Escape); break;
 		case "click": GUI.tap = new Vector2 (float.Parse (w [1]), float.Parse (w [2])); break;
-		case "call": GameObject.Find (w [1]).SendMessage (w [2]); return;
+		case "call": (GameObject.Find (w [1]) ?? throw new FormatException ()).SendMessage (w [2]); return;
 		case "load": Open (w [1]); return;
 		default: throw new FormatException ();
 		}
