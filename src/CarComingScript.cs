@@ -30,7 +30,7 @@ public class CarComingScript : MonoBehaviour {
 			Destroy (gameObject);
 
 		}
-		transform.Translate (0.0f, 0.0f, objectSpeed);
+		transform.Translate (0.0f, 0.0f, objectSpeed * Time.deltaTime * 60);
 
 	}
 }

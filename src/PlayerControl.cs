@@ -355,6 +355,7 @@ public class PlayerControl : MonoBehaviour {
 					siren2.pitch = 1.5f;
 				}
 				boostCheck = false;
+				boostTimer = 0;
 				mainCamera.GetComponent<MotionBlur> ().enabled = false;
 			}
 		}
@@ -529,7 +530,7 @@ public class PlayerControl : MonoBehaviour {
 				// A traffic hit shifts the car one lane: from leftMost to left, or from left to
 				// leftMost.
 				if (leftMost) {	busAnim.SetBool ("rightAnim", true);	leftMost = false; left = turn = true; fromRight = false; fromLeft = true; } 
-				else if (left) {	busAnim.SetBool ("rightAnim", true);	left = false; leftMost = turn = true;} 
+				else if (left) {	busAnim.SetBool ("leftAnim", true);	left = false; leftMost = turn = true;} 
 			}
 		}
 		if (other.gameObject.tag == "cargo2") {

@@ -5,7 +5,8 @@ public class PowerupScript : MonoBehaviour
 {
 	public bool powerUpCheck;
 	/// <summary>
-	/// Static, so one assignment changes the speed of every instance.
+	/// Static, so one assignment changes the speed of every instance. A distance per 1/60 s:
+	/// Update scales it by the frame time, so it holds at any frame rate and stops while paused.
 	/// </summary>
 	public static float objectSpeed = -0.5f;	
 
@@ -14,11 +15,11 @@ public class PowerupScript : MonoBehaviour
 	{
 		if (powerUpCheck) {
 
-			transform.Translate(0, 0, objectSpeed);
+			transform.Translate(0, 0, objectSpeed * Time.deltaTime * 60);
 
 		} else if (!powerUpCheck) {
 
-			transform.Translate(objectSpeed, 0, 0);
+			transform.Translate(objectSpeed * Time.deltaTime * 60, 0, 0);
 		}
 
 	}

@@ -7,6 +7,6 @@ public class carGoingScript : MonoBehaviour {
 		if (transform.position.z <= -10 || PlayerControl.enemydead) {
 			Destroy (gameObject);
 		}
-		transform.Translate (0.0f, 0.0f, objectSpeed);
+		transform.Translate (0.0f, 0.0f, objectSpeed * Time.deltaTime * 60);
 	}
 }

@@ -31,7 +31,8 @@ public class laodingscreen : MonoBehaviour {
 
 		}
 		if (timer <= 0) {
-			// Opens the next scene in build order whether or not the ad showed.
+			// Opens the next scene in build order whether or not the ad showed, releasing the ad.
+			interstitial.Destroy ();
 			Application.LoadLevel (Application.loadedLevel + 1);
 		}
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public class officeBuildingScript : MonoBehaviour {
+	// A distance per 1/60 s, scaled by the frame time in Update.
 	public static float objectSpeed = -2.5f;
 	public bool leftCheck = false;
 	public static bool once;
@@ -41,16 +42,16 @@ public class officeBuildingScript : MonoBehaviour {
 			}
 		}
 		if (UnderPassCheck) {
-						transform.Translate (0, 0, objectSpeed);
+						transform.Translate (0, 0, objectSpeed * Time.deltaTime * 60);
 				} 
 		else if(building2Check)
 		{
-			// The negated speed moves this building the other way, 2.5 units per frame.
-			transform.Translate (0, 0, -objectSpeed);
+			// The negated speed moves this building the other way, 2.5 units per 1/60 s.
+			transform.Translate (0, 0, -objectSpeed * Time.deltaTime * 60);
 		}
 else if(UnderPassCheck ==false || building2Check == false)
 		{
-			transform.Translate (0, 0, objectSpeed);
+			transform.Translate (0, 0, objectSpeed * Time.deltaTime * 60);
 		}
 	}
 }

@@ -68,5 +68,6 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd (AdRequest request) { ad.Fetch (); }
 		public bool IsLoaded () { return ad.ready; }
 		public void Show () { ad.Show ("AdMob interstitial"); }
+		public void Destroy () { ad.ready = false; }
 	}
 }

@@ -313,9 +313,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void RoadTexturesScrollBySpeedTimesScaledTimeAndTheObstacleMovesEachFrame () {
+	public void RoadTexturesScrollAndObjectsMoveBySpeedTimesScaledTime () {
 		Open ("TimeTrail");
+		SpawnScript spawner = Spawner;
 		Find ("Spawner").SetActive (false);
+		GameObject powerup = Object.Instantiate (spawner.powerup, new Vector3 (2, 1, 100), Quaternion.identity);
+		GameObject building = Object.Instantiate (spawner.sea, new Vector3 (20, 0, 100), spawner.sea.transform.rotation);
 		string[] road = { "Footpath", "Road", "Road2" };
 		float[] speed = { 5, 2, -2 }, offset = road.Select (r => Find (r).GetComponent<Renderer> ().material.mainTextureOffset.y).ToArray ();
 		float z = Find ("Obstacle").transform.position.z;
@@ -324,7 +327,9 @@ public class GameTests {
 		for (int i = 0; i < 3; i++) {
 			Assert.Equal (speed [i] * 0.5f, Find (road [i]).GetComponent<Renderer> ().material.mainTextureOffset.y - offset [i], 3);
 		}
-		Assert.Equal (z - 0.9f * 60, Find ("Obstacle").transform.position.z, 2);
+		Assert.Equal (z - 0.9f * 30, Find ("Obstacle").transform.position.z, 2);
+		Assert.Equal (100 - 0.9f * 30, powerup.transform.position.z, 2);
+		Assert.Equal (100 - 2 * 30, building.transform.position.z, 2);
 	}
 
 	[Fact]
