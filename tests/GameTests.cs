@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 1 to 9, in the game scene.
+// The game scene: run, lanes, boost, traffic, the enemy, the overlays and the road.
 public class GameTests {
 	static PlayerControl Player { get { return Find ("Player").GetComponent<PlayerControl> (); } }
 	static SpawnScript Spawner { get { return Find ("Spawner").GetComponent<SpawnScript> (); } }
@@ -25,7 +25,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job1_ScoreRisesTenASecondAndABeatenBestIsSavedWithOneAnimation () {
+	public void ScoreRisesTenASecondAndABeatenBestIsSavedWithOneAnimation () {
 		Open ("TimeTrail");
 		PlayerPrefs.SetInt ("scoring", 15);
 		Run ("frames 60");
@@ -43,7 +43,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job2_TouchButtonsMoveTheCarLaneByLaneAndNotPastTheEdges () {
+	public void TouchButtonsMoveTheCarLaneByLaneAndNotPastTheEdges () {
 		Open ("TimeTrail");
 		Assert.Equal (3, X);
 		Run ("press right", "frames 20");
@@ -57,7 +57,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job3_BoostDrainsTheBarDoublesSpeedsBlursAndBringsTheEnemyCloser () {
+	public void BoostDrainsTheBarDoublesSpeedsBlursAndBringsTheEnemyCloser () {
 		Open ("TimeTrail");
 		PlayerControl pc = Player;
 		Hit (Spawner.powerup);
@@ -100,7 +100,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job4_CoinsCountAndTwoTrafficHitsEndTheRunInTheLevelFailedOverlay () {
+	public void CoinsCountAndTwoTrafficHitsEndTheRunInTheLevelFailedOverlay () {
 		Open ("TimeTrail");
 		int saved = PlayerPrefs.GetInt ("coins");
 		Hit (Spawner.coins);
@@ -164,7 +164,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job5_CatchingTheEnemyTwiceWinsTheLevelAndAfterTheBonusTheNextLevelComes () {
+	public void CatchingTheEnemyTwiceWinsTheLevelAndAfterTheBonusTheNextLevelComes () {
 		Open ("TimeTrail");
 		int saved = PlayerPrefs.GetInt ("coins");
 		for (int i = 0; i < 4; i++) {
@@ -202,7 +202,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job6_PauseMenuFreezesShowsOneInterstitialAndResumesRestartsOrLeaves () {
+	public void PauseMenuFreezesShowsOneInterstitialAndResumesRestartsOrLeaves () {
 		Open ("TimeTrail");
 		PlayerControl pc = Player;
 		Run ("frames 30", "press pause", "frames 5");
@@ -238,7 +238,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job7_LevelCompleteOverlayShowsOneVideoAndHomeNextAndRestartWork () {
+	public void LevelCompleteOverlayShowsOneVideoAndHomeNextAndRestartWork () {
 		Open ("NightMode");
 		levelComplete overlay = Win ();
 		Run ("frames 10");
@@ -265,7 +265,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job8_LevelFailedOverlayRestartsOrGoesHome () {
+	public void LevelFailedOverlayRestartsOrGoesHome () {
 		Open ("TimeTrail");
 		Assert.DoesNotContain (GUI.drawn, d => d.kind == "button");
 		levelFailed overlay = Find ("LevelFailed").GetComponent<levelFailed> ();
@@ -287,7 +287,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job9_TheRoadKeepsComingWithCoinsPowerupsTrafficAndBuildings () {
+	public void TheRoadKeepsComingWithCoinsPowerupsTrafficAndBuildings () {
 		Open ("TimeTrail");
 		var first = new System.Collections.Generic.Dictionary<string, int> ();
 		var buildings = new System.Collections.Generic.HashSet<GameObject> ();

@@ -2,10 +2,10 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 10 to 13: the exit prompt, the loading screen, the level selection and the ad test screen.
+// The other screens: the exit prompt, the loading screen, the level selection and the ad test screen.
 public class ScreenTests {
 	[Fact]
-	public void Job10_BackKeyOpensTheExitPromptOnceAndNoOrYesAnswerIt () {
+	public void BackKeyOpensTheExitPromptOnceAndNoOrYesAnswerIt () {
 		Open ("Menu");
 		Run ("back");
 		Assert.True (GameObject.scene.Find (g => g.name == "ExitPrompt").activeSelf);
@@ -24,7 +24,7 @@ public class ScreenTests {
 	}
 
 	[Fact]
-	public void Job11_LoadingScreenShowsItsInterstitialOnceInTheLastThreeSecondsThenLoadsTheNextScene () {
+	public void LoadingScreenShowsItsInterstitialOnceInTheLastThreeSecondsThenLoadsTheNextScene () {
 		Open ("Loading");
 		Run ("frames 415");
 		Assert.Equal (0, Ads ("AdMob interstitial"));
@@ -38,7 +38,7 @@ public class ScreenTests {
 	}
 
 	[Fact]
-	public void Job12_LevelSelectionShowsCoinsAndScoreAndItsButtonsLoadTheirScenes () {
+	public void LevelSelectionShowsCoinsAndScoreAndItsButtonsLoadTheirScenes () {
 		Open ("LevelSelection");
 		levelselctionreal selection = Find ("LevelSelection").GetComponent<levelselctionreal> ();
 		Assert.True (Drawn (PlayerControl.coins.ToString ()) && Drawn (PlayerControl.Scoring.ToString ()));
@@ -56,7 +56,7 @@ public class ScreenTests {
 	}
 
 	[Fact]
-	public void Job13_AdTestScreenShowsEachNetworkAndAdMobOnlyWhenLoaded () {
+	public void AdTestScreenShowsEachNetworkAndAdMobOnlyWhenLoaded () {
 		Open ("AdTest");
 		Assert.Equal (1, Ads ("Heyzap mediation test suite"));
 		Run ("call AdTest ADBuddiesShow");
