@@ -21,8 +21,7 @@ public class CarComingScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float pos = transform.position.z;
-		if (pos <= -10) {
+		if (transform.position.z <= -10) {
 			Destroy (gameObject);
 		} 
 		// Destroy waits until frame end, so the move below still runs.

@@ -340,7 +340,7 @@ public class PlayerControl : MonoBehaviour {
 				}
 				// The enemy is pushed back toward the camera only while its z is at or above -6.
 				if (enemy.transform.position.z >= -6) {
-					enemy.transform.position = Vector3.MoveTowards (enemy.transform.position, new Vector3 (enemy.transform.position.x, enemy.transform.position.y, enemy.transform.position.z - 1.5f), Time.deltaTime * 10);;
+					enemy.transform.position = Vector3.MoveTowards (enemy.transform.position, new Vector3 (enemy.transform.position.x, enemy.transform.position.y, enemy.transform.position.z - 1.5f), Time.deltaTime * 10);
 				}
 				carGoingScript.objectSpeed = CarGoingSpeed * 2;
 				officeBuildingScript.objectSpeed = officeBuildingSpeed * 2;
@@ -480,7 +480,6 @@ public class PlayerControl : MonoBehaviour {
 		}
 	}
 	void OnCollisionEnter(Collision other) {
-		Vector3 position = transform.position;
 		if(other.gameObject.tag == "coins"){
 			coinsSound.Play ();
 			Destroy(other.gameObject);
@@ -494,10 +493,9 @@ public class PlayerControl : MonoBehaviour {
 			if (AICarScript.health <= 0) {
 				enemy.GetComponent<Animator> ().SetBool ("dead", true);
 				collisionSound.Play ();
-				System.DateTime now = System.DateTime.Now;
 				// Random.Range with ints excludes the upper bound, so the death animation number
 				// is 1, 2 or 3.
-				Random.seed = (int)now.Ticks;
+				Random.seed = (int)System.DateTime.Now.Ticks;
 				enemy.GetComponent<Animator>().SetInteger("number",Random.Range (1, 4));
 					enemydead = true;
 				Time.timeScale = 0.3f;

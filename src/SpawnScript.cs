@@ -144,7 +144,6 @@ public class SpawnScript : MonoBehaviour
 					GameObject btwn = Instantiate(Building1);
 					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
 					GameObject btwn2 = Instantiate(Building2);
-					Vector3 posi1 = spawnPos.transform.position;
 					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
 					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
@@ -154,7 +153,6 @@ public class SpawnScript : MonoBehaviour
 					GameObject btwn = Instantiate(Building1F);
 					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
 					GameObject btwn2 = Instantiate(Building2F);
-					Vector3 posi1 = spawnPos.transform.position;
 					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
 					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
@@ -164,7 +162,6 @@ public class SpawnScript : MonoBehaviour
 					GameObject btwn = Instantiate(bridge);
 					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
 					GameObject btwn1 = Instantiate(sea);
-					Vector3 posi1 = spawnPos.transform.position;
 					btwn.transform.position = new Vector3(-4.2f, 8f, 150f);
 					btwn1.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
@@ -188,7 +185,6 @@ public class SpawnScript : MonoBehaviour
 				{
 					Debug.Log("asd");
 					GameObject power1 = Instantiate(powerup);
-					Vector3 posi = spawnPos.transform.position;
 
 					
 					UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
@@ -210,7 +206,6 @@ public class SpawnScript : MonoBehaviour
 			{
 				Debug.Log("asd");
 				GameObject coin1 = Instantiate(coins);
-				Vector3 posi = spawnPos.transform.position;
 
 				
 				UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
@@ -222,7 +217,6 @@ public class SpawnScript : MonoBehaviour
 
 				Debug.Log("asd");
 				GameObject coin2 = Instantiate(coins);
-				Vector3 posi1 = spawnPos.transform.position;
 
 				
 				UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
@@ -240,7 +234,6 @@ public class SpawnScript : MonoBehaviour
 				{
 					Debug.Log("asd");
 					GameObject power1 =  Instantiate(powerup);
-					Vector3 posi = spawnPos.transform.position;
 
 					
 					UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
@@ -316,7 +309,6 @@ public class SpawnScript : MonoBehaviour
 					GameObject btwn = Instantiate(Building1);
 					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
 					GameObject btwn2 = Instantiate(Building2);
-					Vector3 posi1 = spawnPos.transform.position;
 					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
 					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
@@ -326,7 +318,6 @@ public class SpawnScript : MonoBehaviour
 					GameObject btwn = Instantiate(Building1F);
 					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
 					GameObject btwn2 = Instantiate(Building2F);
-					Vector3 posi1 = spawnPos.transform.position;
 					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
 					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
@@ -336,7 +327,6 @@ public class SpawnScript : MonoBehaviour
 					GameObject btwn = Instantiate(bridge);
 					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
 					GameObject btwn1 = Instantiate(sea);
-					Vector3 posi1 = spawnPos.transform.position;
 					btwn.transform.position = new Vector3(-4.2f, 8f, 150f);
 					btwn1.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
