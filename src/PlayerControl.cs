@@ -438,13 +438,13 @@ public class PlayerControl : MonoBehaviour {
 	void OnGUI(){
 		// GUI is laid out for 1280x800 and stretched per axis. For example, a 1920x1200 screen
 		// gives a scale of 1.5 on both axes.
-		float ww = Screen.width / native_width;
-		float hh = Screen.height / native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(ww, hh, 1));
+		float width = Screen.width / native_width;
+		float height = Screen.height / native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
 		GUI.Box (coinsRect,coins.ToString(),coinsRectS);
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(ww, hh, 1));
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
 		GUI.Box (scoringRect,Scoring.ToString(),scoringRectS);
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(ww, hh, 1));
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
 		if (pauseCheck == false) {
 			oncepause = true;
 		} else {
@@ -458,20 +458,20 @@ public class PlayerControl : MonoBehaviour {
 			GUI.Box (pauseMenu, "",pauseMenuS);
 			GUI.Box (coinsRectYo,coins.ToString(),coinsS);
 			GUI.Box (scores,Scoring.ToString(),scoresS);
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(ww, hh, 1));
+			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
 			if (GUI.Button (pauseResume, "",pauseResumeS)) {
 				oncepause = true;
 				Heyzap.HZInterstitialAd.Fetch();
 				Time.timeScale = 1;
 				pauseCheck = false;
 			}
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(ww, hh, 1));
+			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
 			if (GUI.Button (pauseRestart, "",pauseRestartS)) {
 				Time.timeScale = 1;
 				pauseCheck = false;
 				LevelManager.Load(Application.loadedLevel);
 			}
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(ww, hh, 1));
+			GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(width, height, 1));
 			if (GUI.Button (pauseMainMenu, "",pauseMainMenuS)) {
 				Time.timeScale = 1;
 				pauseCheck = false;

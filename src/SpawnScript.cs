@@ -141,29 +141,29 @@ public class SpawnScript : MonoBehaviour
 				if (buildingCheck == 0)
 				{
 					buildingCheck = 0;
-					GameObject btwn = Instantiate(Building1);
-					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
-					GameObject btwn2 = Instantiate(Building2);
-					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
-					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
+					GameObject leftPiece = Instantiate(Building1);
+					Debug.Log(Vector3.Distance(leftPiece.transform.position, spawnPos.transform.position).ToString());
+					GameObject rightPiece = Instantiate(Building2);
+					leftPiece.transform.position = new Vector3(-4.2f, 7.8f, 150f);
+					rightPiece.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
 				else if (buildingCheck == 1)
 				{
 					buildingCheck = 1;
-					GameObject btwn = Instantiate(Building1F);
-					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
-					GameObject btwn2 = Instantiate(Building2F);
-					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
-					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
+					GameObject leftPiece = Instantiate(Building1F);
+					Debug.Log(Vector3.Distance(leftPiece.transform.position, spawnPos.transform.position).ToString());
+					GameObject rightPiece = Instantiate(Building2F);
+					leftPiece.transform.position = new Vector3(-4.2f, 7.8f, 150f);
+					rightPiece.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
 				else if (buildingCheck == 2)
 				{
 					buildingCheck = 2;
-					GameObject btwn = Instantiate(bridge);
-					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
-					GameObject btwn1 = Instantiate(sea);
-					btwn.transform.position = new Vector3(-4.2f, 8f, 150f);
-					btwn1.transform.position = new Vector3(10.7f, 7.8f, 260f);
+					GameObject leftPiece = Instantiate(bridge);
+					Debug.Log(Vector3.Distance(leftPiece.transform.position, spawnPos.transform.position).ToString());
+					GameObject rightPiece = Instantiate(sea);
+					leftPiece.transform.position = new Vector3(-4.2f, 8f, 150f);
+					rightPiece.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
 
 				sideTimer = 100;
@@ -251,7 +251,7 @@ public class SpawnScript : MonoBehaviour
 				// CarComing must hold at least one prefab, or indexing fails.
 				int rand = UnityEngine.Random.Range(0, CarComing.Length);
 
-				GameObject truck = Instantiate(CarComing[rand]);
+				GameObject car = Instantiate(CarComing[rand]);
 				Vector3 posi = spawnPos.transform.position;
 
 				// Horizontal variance
@@ -259,13 +259,13 @@ public class SpawnScript : MonoBehaviour
 				{
 
 					spawningCheck1 = !spawningCheck1;
-					truck.transform.position = new Vector3(-2f, posi.y, posi.z);
+					car.transform.position = new Vector3(-2f, posi.y, posi.z);
 
 				}
 				else
 				{
 					spawningCheck1 = !spawningCheck1;
-					truck.transform.position = new Vector3(2f, posi.y, posi.z);
+					car.transform.position = new Vector3(2f, posi.y, posi.z);
 				}
 
 				// The delay is static and shared by every instance; a delay of 0 spawns a car
@@ -276,19 +276,19 @@ public class SpawnScript : MonoBehaviour
 			{
 				int rand = UnityEngine.Random.Range(0, CarGoing.Length);
 
-				GameObject truck = Instantiate(CarGoing[rand]);
+				GameObject car = Instantiate(CarGoing[rand]);
 				Vector3 posi = spawnPosGo.transform.position;
 
 				// Horizontal variance
 				if (spawningCheck)
 				{
 					spawningCheck = !spawningCheck;
-					truck.transform.position = new Vector3(6f, posi.y, posi.z);
+					car.transform.position = new Vector3(6f, posi.y, posi.z);
 				}
 				else
 				{
 					spawningCheck = !spawningCheck;
-					truck.transform.position = new Vector3(10f, posi.y, posi.z);
+					car.transform.position = new Vector3(10f, posi.y, posi.z);
 				}
 
 				carGoingtimer = carGoingDelay;
@@ -306,29 +306,29 @@ public class SpawnScript : MonoBehaviour
 				if (buildingCheck == 0)
 				{
 					buildingCheck = 0;
-					GameObject btwn = Instantiate(Building1);
-					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
-					GameObject btwn2 = Instantiate(Building2);
-					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
-					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
+					GameObject leftPiece = Instantiate(Building1);
+					Debug.Log(Vector3.Distance(leftPiece.transform.position, spawnPos.transform.position).ToString());
+					GameObject rightPiece = Instantiate(Building2);
+					leftPiece.transform.position = new Vector3(-4.2f, 7.8f, 150f);
+					rightPiece.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
 				else if (buildingCheck == 1)
 				{
 					buildingCheck = 1;
-					GameObject btwn = Instantiate(Building1F);
-					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
-					GameObject btwn2 = Instantiate(Building2F);
-					btwn.transform.position = new Vector3(-4.2f, 7.8f, 150f);
-					btwn2.transform.position = new Vector3(10.7f, 7.8f, 260f);
+					GameObject leftPiece = Instantiate(Building1F);
+					Debug.Log(Vector3.Distance(leftPiece.transform.position, spawnPos.transform.position).ToString());
+					GameObject rightPiece = Instantiate(Building2F);
+					leftPiece.transform.position = new Vector3(-4.2f, 7.8f, 150f);
+					rightPiece.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
 				else if (buildingCheck == 2)
 				{
 					buildingCheck = 2;
-					GameObject btwn = Instantiate(bridge);
-					Debug.Log(Vector3.Distance(btwn.transform.position, spawnPos.transform.position).ToString());
-					GameObject btwn1 = Instantiate(sea);
-					btwn.transform.position = new Vector3(-4.2f, 8f, 150f);
-					btwn1.transform.position = new Vector3(10.7f, 7.8f, 260f);
+					GameObject leftPiece = Instantiate(bridge);
+					Debug.Log(Vector3.Distance(leftPiece.transform.position, spawnPos.transform.position).ToString());
+					GameObject rightPiece = Instantiate(sea);
+					leftPiece.transform.position = new Vector3(-4.2f, 8f, 150f);
+					rightPiece.transform.position = new Vector3(10.7f, 7.8f, 260f);
 				}
 
 				sideTimer = 100;
